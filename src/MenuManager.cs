@@ -21,6 +21,11 @@ public class MenuManager : MonoBehaviour
 
 	public Scene_Manager sceneManager;
 
+	public static class State
+	{
+		public const int Main = 0;
+	}
+
 	/// <summary>
 	/// 0 is the main menu, 1 is mode selection, 2 is challenges and 3 is bonus challenges. Setting
 	/// the value always re-applies the panels.
