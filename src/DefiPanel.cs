@@ -72,6 +72,7 @@ public class DefiPanel : MonoBehaviour
 		StopAllCoroutines();
 		high.RefreshHighScores(Saves.GetIDDefi());
 		RefreshMedals();
+		imgGrp.RefreshImgsDefi();
 
 		// The next arrow is enabled only when a next challenge exists and is already unlocked;
 		// locked ones are reached through UnlockForCoins.
