@@ -33,12 +33,12 @@ public class BonusPanel : MonoBehaviour {
 
 	public void RefreshUI()
 	{
-		// The name is indexed by the bonus ID, while the high scores below use GetIDDefi.
+		// The name and the high scores below are indexed by the bonus ID.
 		txtDefi.text = Defi.NameBonus[Saves.GetIDDefiBonus()]; // Récupère le nom du défi
 		// Coroutines on this panel are stopped each refresh so none keep running across challenge
 		// changes.
 		StopAllCoroutines();
-		high.RefreshHighScores(Saves.GetIDDefi()); // Affiche les 3 meilleures scores de l'utilisateur pour ce bonus
+		high.RefreshHighScores(Saves.GetIDDefiBonus()); // Affiche les 3 meilleures scores de l'utilisateur pour ce bonus
 
 		RefreshMedals();
 
@@ -216,8 +216,8 @@ public class BonusPanel : MonoBehaviour {
 
 	public void PlayPopupSave()
 	{
-		// The running challenge is cleared first, then a new game loads.
-		Saves.ClearRunningCha();
+		// The running bonus challenge is cleared first, then a new game loads.
+		Saves.ClearRunningChaBonus();
 		SceneManager.LoadScene ("Game");
 	}
 

@@ -308,9 +308,8 @@ public class DefiPanel : MonoBehaviour
 
             Saves.SetIDDefi(Saves.GetIDDefi() + 1);
 
-            // Called after the index has advanced, so this passes the index one past the challenge
-            // just unlocked.
-            Saves.SetChallengeRunning(Saves.GetIDDefi() + 1);
+            // Called after the index has advanced, so this marks the challenge just unlocked.
+            Saves.SetChallengeRunning(Saves.GetIDDefi());
 
             RefreshUI();
         }

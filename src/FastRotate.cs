@@ -219,9 +219,9 @@ public class FastRotate : MonoBehaviour, IContact
                 if(currentAngle>=angles.Length)
                 {
                     pingUp=false;
-                    // At either end the direction flips and the index steps back inside the array,
-                    // so the end angle is not repeated.
-                    currentAngle--;
+                    // At either end the direction flips and the index steps back past the end angle
+                    // it just reached, so the end angle is not repeated.
+                    currentAngle-=2;
                 }
             }
             else
@@ -229,7 +229,7 @@ public class FastRotate : MonoBehaviour, IContact
                 currentAngle--;
                 if(currentAngle<0)
                 {
-                    currentAngle++;
+                    currentAngle+=2;
                     pingUp=true;
                 }
             }

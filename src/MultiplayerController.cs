@@ -80,121 +80,121 @@ public class MultiplayerController
                         case 0:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_1");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_0");
                             }
                             break;
                         case 1:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_2");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_1");
                             }
                             break;
                         case 2:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_3");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_2");
                             }
                             break;
                         case 3:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_4");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_3");
                             }
                             break;
                         case 4:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_5");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_4");
                             }
                             break;
                         case 5:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_6");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_5");
                             }
                             break;
                         case 6:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_7");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_6");
                             }
                             break;
                         case 7:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_8");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_7");
                             }
                             break;
                         case 8:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_9");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_8");
                             }
                             break;
                         case 9:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_10");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_9");
                             }
                             break;
                         case 10:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_11");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_10");
                             }
                             break;
                         case 11:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_12");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_11");
                             }
                             break;
                         case 12:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_13");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_12");
                             }
                             break;
                         case 13:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_14");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_13");
                             }
                             break;
                         case 14:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_15");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_14");
                             }
                             break;
                         case 15:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_16");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_15");
                             }
                             break;
                         case 16:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_17");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_16");
                             }
                             break;
                         case 17:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_18");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_17");
                             }
                             break;
                         case 18:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_19");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_18");
                             }
                             break;
                         case 19:
                             if (Saves.HasHighscoreDefi(i))
                             {
-                                FillLB(i, "LEADERBOARD_ID_20");
+                                FillLB(i, "LEADERBOARD_ID_CHALLENGE_19");
                             }
                             break;
                     }

@@ -13,8 +13,8 @@ public class Pad : MonoBehaviour {
 	{
 		gP = GetComponent<VirtualGamepad>();
 
-		// Outside slide mode the pad is shrunk to half the width and the full height, with a side
-		// chosen from the handedness setting.
+		// Outside slide mode the pad takes half the width and the full height, on the side chosen
+		// from the handedness setting.
 		if (!glisse && !Saves.IsGauche())
 		{
 			gP.posLeft = false;
@@ -24,6 +24,8 @@ public class Pad : MonoBehaviour {
 		if (!glisse && Saves.IsGauche())
 		{
 			gP.posLeft = true;
+			gP.sizePadScreenDivisionWidth = 2.0f;
+			gP.sizePadScreenDivisionHeight = 1.0f;
 		}
 		if (glisse && !Saves.IsGauche())
 		{

@@ -45,7 +45,7 @@ public static class Saves
 
             // The next challenge is unlocked only while its id stays within Defi.NbreDefi, so
             // finishing the last one unlocks nothing.
-            if (Defi.NbreDefi >= GetIDDefi() + 1)
+            if (Defi.NbreDefi > GetIDDefi() + 1)
             {
                 if (!IsDefiUnlock(GetIDDefi() + 1))
                 {
@@ -354,8 +354,8 @@ public static class Saves
             PlayerPrefs.SetInt(coin, nbre);
         }
 
-        // Totals above 100000 are set to 99999; exactly 100000 is kept.
-        if (GetCoins() > 100000)
+        // Totals above 99999 are set to 99999.
+        if (GetCoins() > 99999)
             PlayerPrefs.SetInt(coin, 99999);
     }
 
@@ -679,10 +679,11 @@ public static class Saves
 
     public static void SetViewPromoPanel()
     {
+        PlayerPrefs.SetInt("PromoPanel", 1);
     }
 
     /// <summary>
-    /// Always returns false; it only removes the keys listed here whenever it runs.
+    /// True once SetViewPromoPanel has run; it also removes the old keys listed here whenever it runs.
     /// </summary>
     public static bool HasViewPromoPanel()
     {
@@ -692,7 +693,7 @@ public static class Saves
             PlayerPrefs.DeleteKey("AppGratuitaPanel");
         if (PlayerPrefs.HasKey("MyAppFree"))
             PlayerPrefs.DeleteKey("MyAppFree");
-        return false;
+        return PlayerPrefs.GetInt("PromoPanel") == 1;
     }
 
     public static void SetViewRateNoir()

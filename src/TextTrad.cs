@@ -52,7 +52,7 @@ public class TextTrad : MonoBehaviour
 		}
 	}
 
-	public void Refresh()
+	public virtual void Refresh()
 	{
 		switch(Saves.GetLanguage()) {
 		case "fr":

@@ -47,7 +47,7 @@ public class TextTradGauche : TextTrad
 		Refresh();
 	}
 
-	public void Refresh()
+	public override void Refresh()
 	{
 		if(!Saves.IsGauche())
 		{

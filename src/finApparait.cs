@@ -37,10 +37,10 @@ public class finApparait : MonoBehaviour {
 		if(!apparu && StaticsVariables.collectable >= nbre) // S'il faut faire apparaitre le portail
 		{ // (fait apparaitre les particules)
 			apparu = true;
-			// Play, Emit and Stop emit a single burst of 20 particles rather than leaving the
-			// system looping; nbrePar is not used for this.
+			// Play, Emit and Stop emit a single burst of nbrePar particles rather than leaving the
+			// system looping.
 			par.Play();
-			par.Emit(20);
+			par.Emit(nbrePar);
 			par.Stop();
 			Apparait();
 		}
