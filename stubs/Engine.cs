@@ -324,7 +324,7 @@ namespace UnityEngine
 				bool engineType = t.Assembly == typeof(Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (engineType ? f.FieldType.IsGenericType : !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized)
+					if (engineType ? f.FieldType.IsGenericType : !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false))
 						continue;
 					f.SetValue(copy, Remap(f.GetValue(source), map));
 				}
