@@ -283,7 +283,10 @@ public class GameManager : MonoBehaviour {
 			timer.Play ();
 		}
 
-		Pause (false);
+		// As in Update, an extra pause (the ad panel) is kept until CancelRemoveAds.
+		if(!extraPause){
+			Pause (false);
+		}
 		StaticsVariables.perso.GetComponent<Control_player> ().Init ();
 		StaticsVariables.canMove = true;
 		StaticsVariables.perso.SetActive (true);
