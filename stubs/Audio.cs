@@ -86,11 +86,6 @@ namespace UnityEngine.Audio
 			floats[name] = value;
 			return true;
 		}
-
-		public bool GetFloat(string name, out float value)
-		{
-			return floats.TryGetValue(name, out value);
-		}
 	}
 
 	public sealed class AudioMixerGroup : Object

@@ -68,11 +68,6 @@ namespace UnityEngine
 			GameObject go = target as GameObject ?? ((Component)target).gameObject;
 			go.transform.root.gameObject.keptOnLoad = true;
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -84,10 +79,6 @@ namespace UnityEngine
 
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{

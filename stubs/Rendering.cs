@@ -56,7 +56,6 @@ namespace UnityEngine
 	{
 		public Color color = new Color(1f, 1f, 1f);
 		public bool flipX;
-		public Sprite sprite;
 	}
 
 	public sealed class MeshRenderer : Renderer
@@ -79,11 +78,6 @@ namespace UnityEngine
 		public void SetPosition(int index, Vector3 position)
 		{
 			positions[index] = position;
-		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return positions[index];
 		}
 	}
 

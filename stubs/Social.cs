@@ -26,7 +26,6 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface ISocialPlatform
 	{
-		ILocalUser localUser { get; }
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
 		void ReportScore(long score, string board, Action<bool> callback);
 		void LoadScores(string leaderboardID, Action<IScore[]> callback);
@@ -41,7 +40,6 @@ namespace UnityEngine.SocialPlatforms
 	/// </summary>
 	sealed class SignedOutPlatform : ISocialPlatform, ILocalUser
 	{
-		public ILocalUser localUser { get { return this; } }
 		public string id { get { return string.Empty; } }
 		public string userName { get { return string.Empty; } }
 		public Texture2D image { get { return null; } }
@@ -63,8 +61,6 @@ namespace UnityEngine
 	public static class Social
 	{
 		public static ISocialPlatform Active { get; set; } = new SignedOutPlatform();
-
-		public static ILocalUser localUser { get { return Active.localUser; } }
 
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
 		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
