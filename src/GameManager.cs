@@ -304,6 +304,7 @@ public class GameManager : MonoBehaviour {
 				StaticsVariables.nbreKO = 0;
 				if (indexDefiLevel + 1 >= Defi.Defis [Saves.GetIDDefi ()].Length) {
 					StaticsVariables.tempsLastRun = timer.Value;
+					StaticsVariables.hasNewHighscore = false;
 					if (Saves.HasHighscoreDefi (Saves.GetIDDefi ())) {
 						// on regarde si c plus rapide
 						if (timer.Value < Saves.GetHighscoreDefi (Saves.GetIDDefi ())) {
@@ -331,6 +332,7 @@ public class GameManager : MonoBehaviour {
 			}else{
 				if (indexDefiLevel + 1 >= Defi.DefiBonus [Saves.GetIDDefiBonus ()].Length) {
 					StaticsVariables.tempsLastRun = timer.Value;
+					StaticsVariables.hasNewHighscore = false;
 					// A zero bonus high score counts as none set, unlike regular challenges, which
 					// use HasHighscoreDefi.
 					if (Saves.GetHighscoreDefiBonus (Saves.GetIDDefiBonus ()) != 0f) {

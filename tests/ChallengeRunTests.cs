@@ -215,6 +215,32 @@ public class ChallengeRunTests : EngineTest
 		Assert.Equal(0f, Find<GameManager>("GameManager").GetTime);
 	}
 
+	// Job 3 (issue): each finished run sets the new-best flag from its own result, though the Scores
+	// screen of the last new best was left before its count-up ended (bonus, then regular).
+	[Fact]
+	public void NewBestFlagFollowsEachRunAfterScoresLeftEarly()
+	{
+		SceneManager.LoadScene("Game");
+		PlayToScores();
+		Assert.True(StaticsVariables.hasNewHighscore);
+		StaticsVariables.bonus = true;
+		Saves.SetIDDefiBonus(1);
+		Saves.SetHighscoreDefiBonus(1, 0.01f);
+		SceneManager.LoadScene("Game");
+		PlayToScores();
+		Assert.False(StaticsVariables.hasNewHighscore);
+
+		Saves.SetHighscoreDefiBonus(1, 1000f);
+		SceneManager.LoadScene("Game");
+		PlayToScores();
+		Assert.True(StaticsVariables.hasNewHighscore);
+		StaticsVariables.bonus = false;
+		Saves.SetHighscoreDefi(0, 0.01f);
+		SceneManager.LoadScene("Game");
+		PlayToScores();
+		Assert.False(StaticsVariables.hasNewHighscore);
+	}
+
 	// Job 17: Coroutiner runs a coroutine from plain code, across a scene load, then removes its host.
 	[Fact]
 	public void CoroutinerRunsRoutineWithoutMonoBehaviour()
