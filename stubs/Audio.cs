@@ -23,9 +23,18 @@ namespace UnityEngine
 
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
+		float volumeValue = 1f;
 		public float pitch = 1f;
 		public Audio.AudioMixerGroup outputAudioMixerGroup;
+
+		/// <summary>
+		/// Kept within 0..1, as the engine does.
+		/// </summary>
+		public float volume
+		{
+			get { return volumeValue; }
+			set { volumeValue = Math.Clamp(value, 0f, 1f); }
+		}
 
 		public bool isPlaying
 		{
