@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: it keeps the scene's objects, runs their messages and
-// coroutines frame by frame, copies prefabs, destroys objects and loads scenes as STANDIN.md says.
+// coroutines frame by frame, copies prefabs, destroys objects and loads scenes (see the README).
 // Engine.Step, Engine.Reset and Engine.HasQuit are the host members; the rest serves the other stand-ins.
 using System;
 using System.Collections;
@@ -41,7 +41,9 @@ namespace UnityEngine
 		public static bool HasQuit { get; private set; }
 
 		/// <summary>
-		/// Runs frames in the order given by STANDIN.md.
+		/// Runs frames. Each one: Start of new components; while timeScale > 0, FixedUpdate, WaitForFixedUpdate
+		/// routines and the physics step; Update, routines waiting on null or seconds, LateUpdate,
+		/// WaitForEndOfFrame routines; the destroys that are due; a scene load asked during the frame.
 		/// </summary>
 		public static void Step(int frames = 1)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for Unity's runtime services: Time, Screen, Input and Touch, Application, Debug, PlayerPrefs
-// and Resources, with the host members of STANDIN.md (Input.SetTouches, Input.PressKey,
+// and Resources, with the host members named in the README (Input.SetTouches, Input.PressKey,
 // Screen.SetResolution, Resources.Add, the PLAYERPREFS_FILE setting).
 using System;
 using System.Collections.Generic;

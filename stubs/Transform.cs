@@ -163,7 +163,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// anchoredPosition is the local position's x and y; see STANDIN.md for its screen rectangle.
+	/// anchoredPosition is the local position's x and y; RectTransformUtility gives its screen rectangle.
 	/// </summary>
 	public sealed class RectTransform : Transform
 	{

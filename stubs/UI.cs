@@ -33,7 +33,7 @@ namespace UnityEngine
 	public static class RectTransformUtility
 	{
 		/// <summary>
-		/// The rectangle hangs from the screen's top-left corner (see STANDIN.md).
+		/// The rectangle hangs from the screen's top-left corner, as VirtualGamepad lays its pads out.
 		/// </summary>
 		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
 		{
