@@ -78,10 +78,17 @@ public class EnnemiFollowPlayer : MonoBehaviour {
                         }
                     }
                     // Each axis moves only while it is outside its band, so the enemy settles with
-                    // up to 0.2 of error.
+                    // up to 0.2 of error; a step that would pass the spawn point lands on it.
                     if (move_x || move_y)
                     {
-                        Move(Helper.FindDirection(transform.position, posOrigin), move_x, move_y);
+                        if ((posOrigin - (Vector2)transform.position).magnitude <= speed)
+                        {
+                            transform.position = new Vector3(posOrigin.x, posOrigin.y, transform.position.z);
+                        }
+                        else
+                        {
+                            Move(Helper.FindDirection(transform.position, posOrigin), move_x, move_y);
+                        }
                     }
                 }
             }

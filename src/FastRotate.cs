@@ -165,9 +165,17 @@ public class FastRotate : MonoBehaviour, IContact
         } 
         else 
         {
-            // Pausing kills a turn mid-step; stop is not reset here, so no new turn starts after
-            // unpausing until it is.
+            // Pausing kills a turn mid-step; stop is reset, as at the end of a turn, so the next
+            // turn starts after unpausing.
             StopAllCoroutines();
+            if(!stop)
+            {
+                if(invincibleWhenMove)
+                {
+                    StaticsVariables.invincible=false;
+                }
+                stop=true;
+            }
         }
         
         if(aS!=null)

@@ -56,6 +56,11 @@ public class FollowPath : MonoBehaviour {
         {
             transform.localPosition = points[0];
         }
+        // An inverse loop sets out toward the last point.
+        if (inverse && !pingPong)
+        {
+            nextPoint = points.Length - 1;
+        }
 	}
 
     void FixedUpdate()

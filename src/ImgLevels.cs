@@ -17,9 +17,9 @@ public class ImgLevels : MonoBehaviour {
 	void Start () 
     {
         // Reads a path relative to the working directory, which matches the project folder only
-        // when run from the editor.
+        // when run from the editor; elsewhere the shots are loaded by level number below.
         var info = new DirectoryInfo("Assets/Resources/Shots/");
-        var fileInfo = info.GetFiles();
+        var fileInfo = info.Exists ? info.GetFiles() : new FileInfo[0];
         // Halving assumes each image has exactly one ".meta" companion; other files would leave
         // slots null or overflow the array.
         spLevels = new Sprite[fileInfo.Length/2];
@@ -32,6 +32,15 @@ public class ImgLevels : MonoBehaviour {
                 string path = "Shots/" + fileInfo[i].Name.Substring(0, fileInfo[i].Name.LastIndexOf(".png"));
                 spLevels[nb] = Resources.Load<Sprite>(path);
                 nb++;
+            }
+        }
+        if (!info.Exists)
+        {
+            // One shot per level, e.g. level 12 gives "Shots/Shot_Level_0012".
+            spLevels = new Sprite[StaticsVariables.nbreLevel];
+            for (int i = 0; i < spLevels.Length; i++)
+            {
+                spLevels[i] = Resources.Load<Sprite>("Shots/Shot_Level_" + Helper.ConvertIntToString(i + 1, 4));
             }
         }
         img = GetComponent<Image>();

@@ -108,6 +108,12 @@ public class MovingPlatform : MonoBehaviour, IContact
 
         lastPos=transform.position;
 
+        // An inverse loop sets out toward the last point.
+        if(inverse && !pingPong)
+        {
+            nextPoint=points.Length-1;
+        }
+
         // A child named parMouv with a ParticleSystem is required; Start throws without it.
         pS=transform.FindChild("parMouv").GetComponent<ParticleSystem>();
     }
@@ -224,7 +230,8 @@ public class MovingPlatform : MonoBehaviour, IContact
                 // becomes NaN; Verify is expected to have switched points first.
                 Vector2 dirNormalized=dirBase/mag;
                 
-                Vector2 newPos=rB.position+dirNormalized*speed*Time.fixedDeltaTime;
+                // The candidate position is taken in the same space as the points.
+                Vector2 newPos=(_global ? rB.position : new Vector2(transform.localPosition.x, transform.localPosition.y))+dirNormalized*speed*Time.fixedDeltaTime;
 
                 // The move is tested before it is applied so the platform never steps past the
                 // target point.
@@ -332,8 +339,8 @@ public class MovingPlatform : MonoBehaviour, IContact
 
         /// <summary>
         /// Returns true once the candidate position reaches or passes the target on both axes, and
-        /// snaps rB to the target on any axis already reached, e.g. moving right toward x 5 from
-        /// 4.9 with a 0.2 step gives x 5.
+        /// snaps the platform to the target on any axis already reached, e.g. moving right toward
+        /// x 5 from 4.9 with a 0.2 step gives x 5; with a parent, both are local.
         /// </summary>
         bool Verify(Vector2 trans)
         {
@@ -371,12 +378,26 @@ public class MovingPlatform : MonoBehaviour, IContact
 
             if(X)
             {
-                rB.position=new Vector2(points[nextPoint].x,rB.position.y);
+                if(_global)
+                {
+                    rB.position=new Vector2(points[nextPoint].x,rB.position.y);
+                }
+                else
+                {
+                    transform.localPosition=new Vector2(points[nextPoint].x,transform.localPosition.y);
+                }
             }
 
             if(Y)
             {
-                rB.position=new Vector2(rB.position.x,points[nextPoint].y);
+                if(_global)
+                {
+                    rB.position=new Vector2(rB.position.x,points[nextPoint].y);
+                }
+                else
+                {
+                    transform.localPosition=new Vector2(transform.localPosition.x,points[nextPoint].y);
+                }
             }
 
             if(X && Y)

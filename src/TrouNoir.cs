@@ -51,7 +51,15 @@ public class TrouNoir : MonoBehaviour
 					{
 						GetComponent<FollowPath>().Stop();
 					}
-					anim.SetBool("disparait", true);
+					// Without an Animator no animation calls ChargeNiveau, so the end comes at once.
+					if(anim!=null)
+					{
+						anim.SetBool("disparait", true);
+					}
+					else
+					{
+						ChargeNiveau();
+					}
 					
 					// touch blocks a second trigger while the vanish animation plays.
 					touch=true;

@@ -68,7 +68,9 @@ public bool IsVisible
         }
         else
         {
+            // The flicker is stopped while paused and starts again once unpaused.
             StopAllCoroutines();
+            OpIsRunning=false;
         }
     }
 

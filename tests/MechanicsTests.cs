@@ -201,17 +201,26 @@ public class MechanicsTests : EngineTest
 		Assert.Equal(platform.transform.position.x, StaticsVariables.perso.transform.position.x, 2);
 	}
 
-	// Rule: MovingPlatform and FollowPath take their points in a loop, in inverse order, or ping-pong.
+	// Rule: MovingPlatform and FollowPath take their points in a loop, in inverse order (setting out
+	// toward the last point, find 11), or ping-pong; under a parent away from the origin, the points
+	// are the parent's local ones (find 7).
 	[Fact]
 	public void PathsTakeTheirPointsInLoopInverseAndPingPongOrder()
 	{
-		string[] expected = { "1201201", "1021021", "1210121" };
-		for (int k = 0; k < 3; k++)
+		string[] expected = { "1201201", "2102102", "1210121", "1201201" };
+		for (int k = 0; k < 4; k++)
 		{
-			Vector2 o = new Vector2(10f * k, 0f);
+			Vector2 o = new Vector2(10f * (k % 3), 0f);
 			Vector2[] points = { o, o + new Vector2(1f, 0f), o + new Vector2(1f, 1f) };
 			MovingPlatform mp = Platform<MovingPlatform>("mp", Vector3.zero);
 			FollowPath fp = Scenes.New("fp").AddComponent<FollowPath>();
+			if (k == 3)
+			{
+				Transform parent = Scenes.New("parent").transform;
+				parent.position = new Vector3(5f, 20f, 0f);
+				mp.transform.SetParent(parent);
+				fp.transform.SetParent(parent);
+			}
 			mp.points = fp.points = points;
 			mp.speed = 10f;
 			fp.speed = 0.2f;
@@ -223,7 +232,7 @@ public class MechanicsTests : EngineTest
 				Engine.Step();
 				for (int j = 0; j < 2; j++)
 				{
-					Vector2 at = (j == 0 ? mp.transform : fp.transform).position;
+					Vector2 at = (j == 0 ? mp.transform : fp.transform).localPosition;
 					int i = System.Array.FindIndex(points, q => (q - at).magnitude < 1E-3f);
 					if (i >= 0 && !order[j].EndsWith(i.ToString()))
 					{
@@ -265,6 +274,13 @@ public class MechanicsTests : EngineTest
 		}
 		string[] rests = track.Split('-', System.StringSplitOptions.RemoveEmptyEntries);
 		Assert.Equal(new string[] { "11111111", "22222222", "11111111", "00000000", "11111111" }, rests[1..6]);
+
+		// Items paused mid-turn: once unpaused, the platform turns again (find 2).
+		StepUntil(() => System.MathF.Round(ping.transform.eulerAngles.z) % 90f != 0f, 20);
+		StaticsVariables.pauseItems = true;
+		Engine.Step(3);
+		StaticsVariables.pauseItems = false;
+		Until(() => System.MathF.Round(ping.transform.eulerAngles.z) % 90f == 0f, 40);
 	}
 
 	// Rule: a vanishing platform fades out and loses its colliders after timeDisparait, on a timer or
@@ -341,6 +357,18 @@ public class MechanicsTests : EngineTest
 		Assert.Equal(Vector3.zero, StaticsVariables.perso.transform.position);
 		Assert.Equal(0f, Find<GameManager>("GameManager").GetTime);
 		Assert.Equal(new Vector3(2.5f, 0f, 0f), GameObject.Find("trou_noir(Clone)").transform.position);
+
+		// A black hole with no Animator has no vanish animation: the level reloads at once (find 9).
+		Object.Destroy(hole.GetComponent<Animator>());
+		Engine.Step();
+		GlobalFunctions.EndOfGame();
+		Scenes.TouchBothPads();
+		trou = Find<TrouNoir>("trou_noir(Clone)");
+		Until(() => StaticsVariables.nbreKO == 2, 40);
+		Assert.False(StaticsVariables.perso.activeSelf || canvas.activeSelf);
+		Until(() => trou == null, 40);
+		Engine.Step();
+		Assert.True(StaticsVariables.perso.activeSelf && canvas.activeSelf);
 	}
 
 	// Job 15: music and sounds. Level 2 has its platform under the spawn and asks for layer 1.
@@ -463,5 +491,27 @@ public class MechanicsTests : EngineTest
 		Engine.Step(30);
 		Assert.Equal((Vector2)map.transform.GetChild(3).position + new Vector2(0f, 1.5f), (Vector2)map.perso.transform.position);
 		Until(() => fade == null, 200);
+
+		// Outside the project folder, the level shots are loaded by level number (find 4).
+		for (int i = 1; i <= StaticsVariables.nbreLevel; i++)
+		{
+			string path = "Shots/Shot_Level_" + Helper.ConvertIntToString(i, 4);
+			Resources.Add(path, Resources.Load<Sprite>(path));
+		}
+		Image elsewhere = Scenes.NewUI<Image>("shotsElsewhere");
+		elsewhere.gameObject.AddComponent<ImgLevels>();
+		string folder = System.IO.Directory.GetCurrentDirectory();
+		string empty = System.IO.Directory.CreateTempSubdirectory().FullName;
+		System.IO.Directory.SetCurrentDirectory(empty);
+		try
+		{
+			Engine.Step();
+		}
+		finally
+		{
+			System.IO.Directory.SetCurrentDirectory(folder);
+			System.IO.Directory.Delete(empty);
+		}
+		Assert.StartsWith("Shot_Level_00", elsewhere.sprite.name);
 	}
 }
