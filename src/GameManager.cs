@@ -125,6 +125,11 @@ public class GameManager : MonoBehaviour {
 						InitLvl (Defi.DefiBonus [Saves.GetIDDefiBonus ()] [Saves.GetLevelBonusRunning ()]);
 						indexDefiLevel = Saves.GetLevelBonusRunning ();
 						timer.SetValue(Saves.GetTimeChallengeBonusRunning ());
+						// As for a regular run, the splits of the levels already finished are restored.
+						for(int i = 0; i < indexDefiLevel; i++){
+							timeEachLvl[i]= Saves.GetTimeEachLvlBonus(i);
+							indexTime++;
+						}
 						txt.text= System.Math.Round((double)timer.Value, 2).ToString();
 						Saves.ClearRunningChaBonus ();
 					}
@@ -412,7 +417,7 @@ public class GameManager : MonoBehaviour {
 		}
 		// Ads start only after challenge 1 and while ads are enabled. Every nbreLevelBeforeAds
 		// loads, an ad is shown and the game pauses until CancelRemoveAds. The pause happens even
-		// when no ad is ready.
+		// when no ad is ready, which counts as a failed ad.
 		if (Saves.GetIDDefi () > 1 && Saves.HasAds()) {
 			StaticsVariables.nbreLvlPasse++;
 			if (StaticsVariables.nbreLvlPasse >= StaticsVariables.nbreLevelBeforeAds) {
@@ -422,6 +427,8 @@ public class GameManager : MonoBehaviour {
 						resultCallback = HandleShowResult
 					};
 					Advertisement.Show (string.Empty, options);
+				} else {
+					HandleShowResult (ShowResult.Failed);
 				}
 				ExtraPause = true;
 				Pause (true);
@@ -430,7 +437,8 @@ public class GameManager : MonoBehaviour {
 		InitLvl (IDLevel);
 	}
 	/// <summary>
-	/// Both a finished and a skipped ad open the remove-ads panel; a failed ad does not.
+	/// A finished, a skipped and a failed ad all open the remove-ads panel, whose CancelRemoveAds
+	/// ends the pause.
 	/// </summary>
 	void HandleShowResult(ShowResult result)
 	{
@@ -440,6 +448,9 @@ public class GameManager : MonoBehaviour {
 			GrpMarreDesPubs.SetActive(true);
 				break;
 		case ShowResult.Skipped:
+			GrpMarreDesPubs.SetActive(true);
+				break;
+		case ShowResult.Failed:
 			GrpMarreDesPubs.SetActive(true);
 				break;
 		}
@@ -511,7 +522,9 @@ public class GameManager : MonoBehaviour {
 			Saves.SetChallengeBonusRunning (Saves.GetIDDefiBonus ());
 			Saves.SetLevelBonusRunning (indexDefiLevel);
 			Saves.SetTimeChallengeBonusRunning (timer.Value);
-
+			for (int i = 0; i < indexTime; i++) {
+				Saves.SetTimeEachLvlBonus (i, timeEachLvl [i]);
+			}
 		}
 	}
 	/// <summary>

@@ -223,15 +223,16 @@ public class MultiplayerController
                 }
             }
 
-            // With no existing online entry for this user, nothing is reported.
+            // With no existing online entry for this user, the local best is reported as it is.
             if (!foundScore)
             {
+                Social.ReportScore((long)Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)), IDLB, success => {});
                 return;
             }
 
-            // The report is sent only when the online value exceeds the local best, converted to
-            // milliseconds.
-            if (scoreUser > Saves.GetHighscoreDefi(LB))
+            // The report is sent only when the online value, in milliseconds, exceeds the local
+            // best converted to milliseconds.
+            if (scoreUser > Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)))
             {
                 Social.ReportScore((long)Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)), IDLB, success => {});
             }

@@ -12,6 +12,7 @@ public static class Saves
     private static string prefixUnlock = "Unlock_";
     private static string prefixTimePerLevels = "tPL";
     private static string prefixTimeEachLevel = "TimeEachLevel_";
+    private static string prefixTimeEachLevelBonus = "TimeEachLevelBonus_";
     private static string coin = "coin";
     private static string IDdefiStr = "IDDefi";
     private static string IDdefiBonusStr = "IDDefiBonus";
@@ -524,6 +525,19 @@ public static class Saves
         {
             return float.NaN;
         }
+    }
+
+    /// <summary>
+    /// Split of a saved bonus run; the level saved with it tells how many were stored.
+    /// </summary>
+    public static void SetTimeEachLvlBonus(int numLvl, float time)
+    {
+        PlayerPrefs.SetFloat(prefixTimeEachLevelBonus + numLvl, time);
+    }
+
+    public static float GetTimeEachLvlBonus(int numLvl)
+    {
+        return PlayerPrefs.GetFloat(prefixTimeEachLevelBonus + numLvl);
     }
 
     public static void ClearRunningChaBonus()

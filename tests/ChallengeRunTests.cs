@@ -96,15 +96,19 @@ public class ChallengeRunTests : EngineTest
 		Assert.Equal(splits[1], Saves.GetTimeForLevel(0, 1));
 		Assert.True(Saves.GetTimeForLevel(0, 2) > time);
 
+		// The bonus run keeps its splits too (find 10).
 		StaticsVariables.bonus = true;
 		Saves.SetIDDefiBonus(1);
 		SceneManager.LoadScene("Game");
-		PlayThenQuit(1, out time);
+		splits = PlayThenQuit(1, out time);
 		SceneManager.LoadScene("Game");
 		Engine.Step();
 		Assert.Equal(Defi.DefiBonus[1][1], StaticsVariables.IDLevel);
 		Assert.Equal(time, Find<GameManager>("GameManager").GetTime);
 		Assert.False(Saves.IsRunningChaBonus());
+		PlayToScores();
+		Assert.Equal(splits[0], Saves.GetTimeForLevelBonus(1, 0));
+		Assert.True(Saves.GetTimeForLevelBonus(1, 1) > time);
 	}
 
 	// Job 2: the popup's play button starts afresh and drops the saved run (slip 1 for the bonus).

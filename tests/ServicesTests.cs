@@ -79,7 +79,8 @@ public class ServicesTests : EngineTest
 	}
 
 	// Job 11 rules: a refused sign-in is kept and Play stops asking; the leaderboards button signs in
-	// and the sync sends the better local best to the board EchelleScore uses (slip 3).
+	// and the sync sends the better local best to the board EchelleScore uses (slip 3), and a local
+	// best that the board has no entry for (find 8).
 	[Fact]
 	public void DeclinedSignInIsKeptAndALaterSignInSyncsTheLocalBest()
 	{
@@ -90,6 +91,8 @@ public class ServicesTests : EngineTest
 		PlayGamesPlatform.PlayerDeclinesSignIn = true;
 		platform.Authenticate(ok => { });
 		Saves.SetHighscoreDefi(0, 12.5f);
+		Saves.UnlockDefi(1);
+		Saves.SetHighscoreDefi(1, 20f);
 
 		MenuManager menu = OpenMenu();
 		menu.PlayButton();
@@ -105,6 +108,7 @@ public class ServicesTests : EngineTest
 		Assert.True(platform.authenticated);
 		Assert.False(Saves.DontWantToConnectToPlayGame());
 		Assert.Equal(12500L, Scores(Board0)[0].value);
+		Assert.Equal(20000L, Scores("LEADERBOARD_ID_CHALLENGE_1")[0].value);
 	}
 
 	// Job 12: ads between levels and the remove-ads panel.
@@ -150,6 +154,15 @@ public class ServicesTests : EngineTest
 		Engine.Step();
 		PlayToScores();
 		Assert.Equal("Scores", SceneManager.GetActiveScene().name);
+
+		// A failed ad opens the panel too, so the pause can be ended (find 3).
+		OpenChallenge(2);
+		gm = Find<GameManager>("GameManager");
+		gm.ExtraPause = true;
+		gm.Pause(true);
+		typeof(GameManager).GetMethod("HandleShowResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.Invoke(gm, new object[] { UnityEngine.Advertisements.ShowResult.Failed });
+		Assert.True(gm.GrpMarreDesPubs.activeSelf);
 	}
 
 	// Job 12 rule: challenges 0 and 1 never count levels toward an ad.
