@@ -191,17 +191,16 @@ public class MapLine : MonoBehaviour
 
 		if(StaticsVariables.bonus == false)
 		{
-			// The line to the next page is shown only when the first challenge of the next page is
-			// unlocked. For example, with 7 slots on page 0, that is challenge 7, and at least 9
-			// challenges must exist.
-			if((IDPage+1)*mapLevels.Length+1 < Defi.Defis.Length && Saves.IsDefiUnlock((IDPage+1)*mapLevels.Length))
+			// The line to the next page is shown only when the first challenge of the next page
+			// exists and is unlocked. For example, with 7 slots on page 0, that is challenge 7.
+			if((IDPage+1)*mapLevels.Length < Defi.Defis.Length && Saves.IsDefiUnlock((IDPage+1)*mapLevels.Length))
 			{
 				nextLineGO.SetActive(true);
 				nextLine.enabled = true;
 				nextLine.SetPosition(0,new Vector3(mapLevels[mapLevels.Length-1].GetComponent<RectTransform>().position.x+4f,mapLevels[mapLevels.Length-1].GetComponent<RectTransform>().position.y,2f));
 				nextLine.SetPosition(1,new Vector3(mapLevels[mapLevels.Length-1].GetComponent<RectTransform>().position.x+20f,mapLevels[mapLevels.Length-1].GetComponent<RectTransform>().position.y,0f));
 			}
-			else if ((IDPage+1)*mapLevels.Length+1 < Defi.Defis.Length && Saves.IsDefiUnlock((IDPage+1)*mapLevels.Length)==false && nextLine.enabled)
+			else if ((IDPage+1)*mapLevels.Length < Defi.Defis.Length && Saves.IsDefiUnlock((IDPage+1)*mapLevels.Length)==false && nextLine.enabled)
 			{
 				nextLine.enabled = false;
 			}
@@ -212,13 +211,14 @@ public class MapLine : MonoBehaviour
 		}
 		else
 		{
-			if((IDPage+1)*mapLevels.Length+1 < Defi.DefiBonus.Length && Saves.IsDefiBonusUnlock((IDPage+1)*mapLevels.Length))
+			if((IDPage+1)*mapLevels.Length < Defi.DefiBonus.Length && Saves.IsDefiBonusUnlock((IDPage+1)*mapLevels.Length))
 			{
+				nextLineGO.SetActive(true);
 				nextLine.enabled = true;
 				nextLine.SetPosition(0,new Vector3(mapLevels[mapLevels.Length-1].GetComponent<RectTransform>().position.x+4f,mapLevels[mapLevels.Length-1].GetComponent<RectTransform>().position.y,2f));
 				nextLine.SetPosition(1,new Vector3(mapLevels[mapLevels.Length-1].GetComponent<RectTransform>().position.x+20f,mapLevels[mapLevels.Length-1].GetComponent<RectTransform>().position.y,0f));
 			}
-			else if ((IDPage+1)*mapLevels.Length+1 < Defi.DefiBonus.Length && Saves.IsDefiBonusUnlock((IDPage+1)*mapLevels.Length)==false && nextLine.enabled)
+			else if ((IDPage+1)*mapLevels.Length < Defi.DefiBonus.Length && Saves.IsDefiBonusUnlock((IDPage+1)*mapLevels.Length)==false && nextLine.enabled)
 			{
 				nextLine.enabled = false;
 			}

@@ -103,10 +103,9 @@ public class Music : MonoBehaviour
             }
             if(changePitch == 5)
             {
-                switch (Random.Range(0, 3))
+                switch (Random.Range(1, 4))
                 {
-                    // Cases start at 1 and Random.Range(0, 3) returns 0..2, so one third of the
-                    // time no chord plays.
+                    // Cases start at 1, and Random.Range(1, 4) returns 1..3.
                     case 1:
                         sP[2].PlaySound(listeSon[3], 0.1f, pitch, mixers[1]);
                         break;

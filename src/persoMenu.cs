@@ -68,8 +68,7 @@ public class persoMenu : MonoBehaviour
 
     void RefreshValues()
     {
-        // This value is overwritten below by the rest range, so rythmeMin and rythmeMax never set
-        // the delay.
+        // This value is overwritten below by the rest range while the character rests on screen.
         rythme = Random.Range(rythmeMin, rythmeMax);
         if (!inScreen)
         {
@@ -93,7 +92,10 @@ public class persoMenu : MonoBehaviour
             }
         }
 
-        rythme = Random.Range(rythmeMinRest, rythmeMaxRest);
+        if (inScreen && rest)
+        {
+            rythme = Random.Range(rythmeMinRest, rythmeMaxRest);
+        }
 
         // A new side is picked only while off screen, so the rotation never changes during a peek.
         if (!inScreen)

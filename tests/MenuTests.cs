@@ -145,6 +145,15 @@ public class MenuTests : EngineTest
 		Assert.Equal(9, Saves.GetIDDefi());
 		slots[0].OnClickButtonMap();
 		Assert.Equal(7, Saves.GetIDDefi());
+
+		// The bonus map, two slots a page: once the walk has hidden it, the line to the next page
+		// comes back when that page's first bonus challenge is unlocked (find 6).
+		OnMenu(panel => Find<MenuManager>("MenuManager").bonusPanel.GetComponent<BonusPanel>().mapLine.nbreNiveauVisibles = 2);
+		Saves.UnlockDefiBonus(2);
+		MapLine bonusMap = OpenMenu(3).bonusPanel.GetComponent<BonusPanel>().mapLine;
+		bonusMap.StartCoroutinePerso();
+		Engine.Step(2);
+		Assert.True(bonusMap.nextLineGO.activeSelf && bonusMap.nextLineGO.GetComponent<LineRenderer>().enabled);
 	}
 
 	// Job 5: bonus challenges. Slip 2: the best time shown is the bonus one's.
