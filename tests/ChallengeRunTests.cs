@@ -28,7 +28,7 @@ public class ChallengeRunTests : EngineTest
 		return splits;
 	}
 
-	// Job 1: timed challenge run.
+	// A timed challenge run.
 	[Fact]
 	public void ChallengeRunSavesBestTimeAndSplitsThenOpensScores()
 	{
@@ -54,7 +54,7 @@ public class ChallengeRunTests : EngineTest
 		Assert.True(StaticsVariables.tempsLastRun > last);
 	}
 
-	// Job 1 (issue): a level finished slower than its saved split shows a positive difference.
+	// A level finished slower than its saved split shows a positive difference.
 	[Fact]
 	public void SplitSlowerThanSavedShowsPlusFasterShowsMinus()
 	{
@@ -74,7 +74,7 @@ public class ChallengeRunTests : EngineTest
 		return gm.txt.transform.GetChild(child).GetComponent<ComparativeTime>().GetComponent<DestroyAfterSec>().text.text;
 	}
 
-	// Job 2: resume an interrupted run (regular, then bonus).
+	// Resume an interrupted run (regular, then bonus).
 	[Fact]
 	public void QuitRunResumesAtSavedLevelWithTimeAndSplits()
 	{
@@ -96,7 +96,7 @@ public class ChallengeRunTests : EngineTest
 		Assert.Equal(splits[1], Saves.GetTimeForLevel(0, 1));
 		Assert.True(Saves.GetTimeForLevel(0, 2) > time);
 
-		// The bonus run keeps its splits too (find 10).
+		// The bonus run keeps its splits too.
 		StaticsVariables.bonus = true;
 		Saves.SetIDDefiBonus(1);
 		SceneManager.LoadScene("Game");
@@ -111,7 +111,7 @@ public class ChallengeRunTests : EngineTest
 		Assert.True(Saves.GetTimeForLevelBonus(1, 1) > time);
 	}
 
-	// Job 2: the popup's play button starts afresh and drops the saved run (slip 1 for the bonus).
+	// The popup's play button starts afresh and drops the saved run, the bonus one too.
 	[Fact]
 	public void PopupSavePlayStartsAfresh()
 	{
@@ -150,7 +150,7 @@ public class ChallengeRunTests : EngineTest
 		Assert.False(Saves.IsRunningCha());
 	}
 
-	// Job 3: Scores screen.
+	// The Scores screen.
 	[Fact]
 	public void ScoresCountsUpPaysAndUnlocksThenNextOrRetry()
 	{
@@ -219,7 +219,7 @@ public class ChallengeRunTests : EngineTest
 		Assert.Equal(0f, Find<GameManager>("GameManager").GetTime);
 	}
 
-	// Job 3 (issue): each finished run sets the new-best flag from its own result, though the Scores
+	// Each finished run sets the new-best flag from its own result, though the Scores
 	// screen of the last new best was left before its count-up ended (bonus, then regular).
 	[Fact]
 	public void NewBestFlagFollowsEachRunAfterScoresLeftEarly()
@@ -245,7 +245,7 @@ public class ChallengeRunTests : EngineTest
 		Assert.False(StaticsVariables.hasNewHighscore);
 	}
 
-	// Job 17: Coroutiner runs a coroutine from plain code, across a scene load, then removes its host.
+	// Coroutiner runs a coroutine from plain code, across a scene load, then removes its host.
 	[Fact]
 	public void CoroutinerRunsRoutineWithoutMonoBehaviour()
 	{
@@ -300,7 +300,7 @@ public class ChallengeRunTests : EngineTest
 		Assert.Equal(10, Saves.GetPoints());
 		Assert.Equal(17, Saves.GetCoins());
 
-		// The last challenge has none after it to unlock (slip 5).
+		// The last challenge has none after it to unlock.
 		Saves.SetIDDefi(Defi.NbreDefi - 1);
 		Saves.EndOfChallenge();
 		Assert.False(Saves.IsDefiUnlock(Defi.NbreDefi));

@@ -62,7 +62,7 @@ public class MechanicsTests : EngineTest
 		control.localGravityAmount = 0f;
 	}
 
-	// Job 9: player control with two touch pads.
+	// Player control with two touch pads.
 	[Fact]
 	public void PadsTurnJumpAndMoveThePlayerAndTheCameraFollows()
 	{
@@ -107,7 +107,7 @@ public class MechanicsTests : EngineTest
 		Assert.Equal(p.transform.position + new Vector3(0f, 0.5f, -10f), Camera.main.transform.position);
 	}
 
-	// Rule: after SetActif(false) (each level start) a pad answers only once every finger was lifted
+	// After SetActif(false) (each level start) a pad answers only once every finger was lifted
 	// and a new touch began inside its zone; its drag is clamped to thresholdMoveVector.
 	[Fact]
 	public void PadWaitsForLiftAndNewTouchAfterSetActifFalse()
@@ -134,8 +134,8 @@ public class MechanicsTests : EngineTest
 		Assert.Equal(new Vector2(1f, 0f), left.GetVectorMoveNormalized());
 	}
 
-	// Job 10: level mechanics: a door teleports, the collectable opens the portal (slip 9: a burst
-	// of nbrePar particles), the portal ends the level with its sound.
+	// Level mechanics: a door teleports, the collectable opens the portal (a burst of nbrePar
+	// particles), the portal ends the level with its sound.
 	[Fact]
 	public void LevelTeleportsCollectsOpensThePortalAndFinishes()
 	{
@@ -174,7 +174,7 @@ public class MechanicsTests : EngineTest
 		Assert.Null(GameObject.Find("Sound fin"));
 	}
 
-	// Issue check: entering the child trigger (CollisionsChild) of a moving platform makes it carry
+	// Entering the child trigger (CollisionsChild) of a moving platform makes it carry
 	// the player; BloqueDeplacement on the same platform keeps the player from walking.
 	[Fact]
 	public void MovingPlatformCarriesThePlayerThroughItsChildTrigger()
@@ -201,9 +201,9 @@ public class MechanicsTests : EngineTest
 		Assert.Equal(platform.transform.position.x, StaticsVariables.perso.transform.position.x, 2);
 	}
 
-	// Rule: MovingPlatform and FollowPath take their points in a loop, in inverse order (setting out
-	// toward the last point, find 11), or ping-pong; under a parent away from the origin, the points
-	// are the parent's local ones (find 7).
+	// MovingPlatform and FollowPath take their points in a loop, in inverse order (setting out toward
+	// the last point), or ping-pong; under a parent away from the origin, the points are the
+	// parent's local ones.
 	[Fact]
 	public void PathsTakeTheirPointsInLoopInverseAndPingPongOrder()
 	{
@@ -245,7 +245,7 @@ public class MechanicsTests : EngineTest
 		}
 	}
 
-	// Rule (slip 8): FastRotate ping-pong steps back past the end angle, so it rests at an end no
+	// FastRotate ping-pong steps back past the end angle, so it rests at an end no
 	// longer than at the middle; a colPlayer platform turns the player standing on it.
 	[Fact]
 	public void FastRotateTurnsPingPongWithoutRepeatingEndsAndCarriesThePlayer()
@@ -275,7 +275,7 @@ public class MechanicsTests : EngineTest
 		string[] rests = track.Split('-', System.StringSplitOptions.RemoveEmptyEntries);
 		Assert.Equal(new string[] { "11111111", "22222222", "11111111", "00000000", "11111111" }, rests[1..6]);
 
-		// Items paused mid-turn: once unpaused, the platform turns again (find 2).
+		// Items paused mid-turn: once unpaused, the platform turns again.
 		StepUntil(() => System.MathF.Round(ping.transform.eulerAngles.z) % 90f != 0f, 20);
 		StaticsVariables.pauseItems = true;
 		Engine.Step(3);
@@ -283,7 +283,7 @@ public class MechanicsTests : EngineTest
 		Until(() => System.MathF.Round(ping.transform.eulerAngles.z) % 90f == 0f, 40);
 	}
 
-	// Rule: a vanishing platform fades out and loses its colliders after timeDisparait, on a timer or
+	// A vanishing platform fades out and loses its colliders after timeDisparait, on a timer or
 	// after that long of unbroken contact, and comes back timeApparait later.
 	[Fact]
 	public void VanishingPlatformGoesAndComesBack()
@@ -320,7 +320,7 @@ public class MechanicsTests : EngineTest
 		Assert.True(timed.GetComponent<BoxCollider2D>().enabled && child.enabled);
 	}
 
-	// Rule: a black hole (here chasing the player, EnnemiFollowPlayer) kills on contact: the player
+	// A black hole (here chasing the player, EnnemiFollowPlayer) kills on contact: the player
 	// and the pads vanish; once its animation ends the level reloads with the player at the start.
 	[Fact]
 	public void BlackHoleKillsThePlayerAndTheLevelReloads()
@@ -358,7 +358,7 @@ public class MechanicsTests : EngineTest
 		Assert.Equal(0f, Find<GameManager>("GameManager").GetTime);
 		Assert.Equal(new Vector3(2.5f, 0f, 0f), GameObject.Find("trou_noir(Clone)").transform.position);
 
-		// A black hole with no Animator has no vanish animation: the level reloads at once (find 9).
+		// A black hole with no Animator has no vanish animation: the level reloads at once.
 		Object.Destroy(hole.GetComponent<Animator>());
 		Engine.Step();
 		GlobalFunctions.EndOfGame();
@@ -371,7 +371,7 @@ public class MechanicsTests : EngineTest
 		Assert.True(StaticsVariables.perso.activeSelf && canvas.activeSelf);
 	}
 
-	// Job 15: music and sounds. Level 2 has its platform under the spawn and asks for layer 1.
+	// Music and sounds. Level 2 has its platform under the spawn and asks for layer 1.
 	[Fact]
 	public void MusicStepsTempoLayersAndSoundsFollowThePlay()
 	{
@@ -421,7 +421,7 @@ public class MechanicsTests : EngineTest
 		Assert.False(steps.isPlaying);
 	}
 
-	// Job 16: screen effects, on the menu of a 4:3 screen.
+	// Screen effects, on the menu of a 4:3 screen.
 	[Fact]
 	public void ScreenEffectsComputeTheirValues()
 	{
@@ -492,7 +492,7 @@ public class MechanicsTests : EngineTest
 		Assert.Equal((Vector2)map.transform.GetChild(3).position + new Vector2(0f, 1.5f), (Vector2)map.perso.transform.position);
 		Until(() => fade == null, 200);
 
-		// Outside the project folder, the level shots are loaded by level number (find 4).
+		// Outside the project folder, the level shots are loaded by level number.
 		for (int i = 1; i <= StaticsVariables.nbreLevel; i++)
 		{
 			string path = "Shots/Shot_Level_" + Helper.ConvertIntToString(i, 4);

@@ -47,7 +47,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(StaticsVariables.medalBaseCol, gold.color);
 	}
 
-	// Job 4: challenge browser.
+	// The challenge browser.
 	[Fact]
 	public void ChallengeBrowserShowsChallengeUnlocksNextAndOpensGame()
 	{
@@ -73,7 +73,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(defi.mapLine.colCurrent, slots[1].GetComponent<Image>().color);
 		Assert.Equal("Débloque pour 100", defi.unlockText.text);
 
-		// Slip 6: the challenge just bought is the one marked running.
+		// The challenge just bought is the one marked running.
 		defi.UnlockForCoins();
 		Assert.Equal(0, Saves.GetCoins());
 		Assert.True(Saves.IsDefiUnlock(2));
@@ -147,7 +147,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(7, Saves.GetIDDefi());
 
 		// The bonus map, two slots a page: once the walk has hidden it, the line to the next page
-		// comes back when that page's first bonus challenge is unlocked (find 6).
+		// comes back when that page's first bonus challenge is unlocked.
 		OnMenu(panel => Find<MenuManager>("MenuManager").bonusPanel.GetComponent<BonusPanel>().mapLine.nbreNiveauVisibles = 2);
 		Saves.UnlockDefiBonus(2);
 		MapLine bonusMap = OpenMenu(3).bonusPanel.GetComponent<BonusPanel>().mapLine;
@@ -156,7 +156,7 @@ public class MenuTests : EngineTest
 		Assert.True(bonusMap.nextLineGO.activeSelf && bonusMap.nextLineGO.GetComponent<LineRenderer>().enabled);
 	}
 
-	// Job 5: bonus challenges. Slip 2: the best time shown is the bonus one's.
+	// Bonus challenges; the best time shown is the bonus one's.
 	[Fact]
 	public void BonusChallengeShowsItsBestUnlocksForCoinsAndSavesItsOwnBest()
 	{
@@ -191,7 +191,7 @@ public class MenuTests : EngineTest
 		Assert.False(Saves.HasHighscoreDefi(0));
 	}
 
-	// Job 6: menu navigation.
+	// Menu navigation.
 	[Fact]
 	public void MenuNavigatesScreensGoesBackAndQuits()
 	{
@@ -225,7 +225,7 @@ public class MenuTests : EngineTest
 		Assert.True(Engine.HasQuit);
 	}
 
-	// Job 7: free play of one level.
+	// Free play of one level.
 	[Fact]
 	public void FreePlayOfSelectedLevelReturnsToChallengeScreen()
 	{
@@ -287,7 +287,7 @@ public class MenuTests : EngineTest
 		}
 	}
 
-	// Job 8: tutorial.
+	// The tutorial.
 	[Fact]
 	public void TutorialPlaysLevelZeroWithPanelsAndIsMarkedSeen()
 	{
@@ -315,8 +315,8 @@ public class MenuTests : EngineTest
 		Assert.True(Find<MenuManager>("MenuManager").defiPanel.activeSelf);
 	}
 
-	// Job 13: settings. Slip 4: the language change reaches the left-handed text; slip 11: the
-	// left-handed tap pad takes half the width and the full height.
+	// Settings: the language change reaches the left-handed text, and the left-handed tap pad
+	// takes half the width and the full height.
 	[Fact]
 	public void SettingsSwitchSoundLanguageAndLeftHandedLayout()
 	{
@@ -376,7 +376,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(1280f, Find<RectTransform>("padGauche").anchoredPosition.x);
 	}
 
-	// Job 14: popups and links. Slip 7: the promo panel shows on the first launch only.
+	// Popups and links; the promo panel shows on the first launch only.
 	[Fact]
 	public void PopupsShowOnceAndLinksOpen()
 	{

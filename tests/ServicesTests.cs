@@ -38,7 +38,7 @@ public class ServicesTests : EngineTest
 		return Find<GameManager>("GameManager").GrpMarreDesPubs;
 	}
 
-	// Job 11: Google Play Games (sign-in on Play, EchelleScore reports, FillLeaderboard rows, menu buttons).
+	// Google Play Games (sign-in on Play, EchelleScore reports, FillLeaderboard rows, menu buttons).
 	[Fact]
 	public void PlaySignsInAndTheChallengeBestReachesTheBoardAndTheScoresRows()
 	{
@@ -78,9 +78,9 @@ public class ServicesTests : EngineTest
 		Assert.Contains(Board0 + ": local-player " + best, shown.ToString());
 	}
 
-	// Job 11 rules: a refused sign-in is kept and Play stops asking; the leaderboards button signs in
-	// and the sync sends the better local best to the board EchelleScore uses (slip 3), and a local
-	// best that the board has no entry for (find 8).
+	// A refused sign-in is kept and Play stops asking; the leaderboards button signs in
+	// and the sync sends the better local best to the board EchelleScore uses, and a local best
+	// that the board has no entry for.
 	[Fact]
 	public void DeclinedSignInIsKeptAndALaterSignInSyncsTheLocalBest()
 	{
@@ -111,7 +111,7 @@ public class ServicesTests : EngineTest
 		Assert.Equal(20000L, Scores("LEADERBOARD_ID_CHALLENGE_1")[0].value);
 	}
 
-	// Job 12: ads between levels and the remove-ads panel.
+	// Ads between levels and the remove-ads panel.
 	[Fact]
 	public void EveryTenthLevelFromChallengeTwoShowsTheAdPanelAndPausesUntilCancel()
 	{
@@ -155,7 +155,7 @@ public class ServicesTests : EngineTest
 		PlayToScores();
 		Assert.Equal("Scores", SceneManager.GetActiveScene().name);
 
-		// A failed ad opens the panel too, so the pause can be ended (find 3).
+		// A failed ad opens the panel too, so the pause can be ended.
 		OpenChallenge(2);
 		gm = Find<GameManager>("GameManager");
 		gm.ExtraPause = true;
@@ -165,7 +165,7 @@ public class ServicesTests : EngineTest
 		Assert.True(gm.GrpMarreDesPubs.activeSelf);
 	}
 
-	// Job 12 rule: challenges 0 and 1 never count levels toward an ad.
+	// Challenges 0 and 1 never count levels toward an ad.
 	[Fact]
 	public void NoAdUpToChallengeOne()
 	{
@@ -177,7 +177,7 @@ public class ServicesTests : EngineTest
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// Job 12: the remove-ads purchase (Purchaser, RemoveAdsButton, MenuManager.noAds); the only test
+	// The remove-ads purchase (Purchaser, RemoveAdsButton, MenuManager.noAds); the only test
 	// that lets the store complete a purchase, and the only one using Purchaser (its statics persist).
 	[Fact]
 	public void RemoveAdsIsBoughtOnlyWhenTheStorePaysThenButtonAndAdsAreGone()
