@@ -20,7 +20,7 @@ public class ComparativeTime : MonoBehaviour
 	public void Run()
 	{
 		// Slower than the saved split gives a positive difference, shown with its sign, e.g. "+0.6".
-		string txt = System.Math.Round((double)diff, decimals).ToString();
+		string txt = System.Math.Round(diff, decimals).ToString();
 		if (diff > 0)
 		{
 			txt = "+" + txt;

@@ -347,7 +347,7 @@ public class Control_player : MonoBehaviour {
 				right = false;
 			}
 
-			rB.velocity = (Vector2)transform.TransformDirection (localVector);
+			rB.velocity = transform.TransformDirection (localVector);
 			#endregion
 	
 		
@@ -373,9 +373,9 @@ public class Control_player : MonoBehaviour {
 	void Drag(){
 
 		if (canBeInLocalSpace && !isMoving && !global && !jump) {
-			Vector2 vector = (Vector2)transform.InverseTransformDirection (rB.velocity);
+			Vector2 vector = transform.InverseTransformDirection (rB.velocity);
 			vector = new Vector2 (vector.x / (freinX), vector.y);
-			rB.velocity = (Vector2)transform.TransformDirection (vector);
+			rB.velocity = transform.TransformDirection (vector);
 		}
 	}
 

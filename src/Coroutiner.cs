@@ -12,7 +12,7 @@ public class Coroutiner {
     {
         // One host object per call; it is destroyed by its instance once the routine ends.
         GameObject coroutinerObject = new GameObject("Coroutiner");
-        CoroutinerInstance coroutinerInstance = coroutinerObject.AddComponent(typeof(CoroutinerInstance)) as CoroutinerInstance;
+        CoroutinerInstance coroutinerInstance = coroutinerObject.AddComponent<CoroutinerInstance>();
         return coroutinerInstance.ProcessWork(iterationResult);
     }
 

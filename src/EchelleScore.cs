@@ -658,7 +658,7 @@ public class EchelleScore : MonoBehaviour
             {
                 // The leaderboard view is refreshed only after the score report succeeds. The
                 // report is skipped when the player is not signed in to Google Play Games.
-                Social.ReportScore((long)Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(IDDefi)), idLB, (bool success) =>
+                Social.ReportScore(Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(IDDefi)), idLB, (bool success) =>
                 {
                     if (success)
                     {
@@ -676,7 +676,7 @@ public class EchelleScore : MonoBehaviour
             {
                 // For bonus challenges, a highscore of 0 counts as no recorded score, so nothing
                 // is reported.
-                Social.ReportScore((long)Helper.SecondsToMilliseconds(Saves.GetHighscoreDefiBonus(IDDefi)), idLB, (bool success) =>
+                Social.ReportScore(Helper.SecondsToMilliseconds(Saves.GetHighscoreDefiBonus(IDDefi)), idLB, (bool success) =>
                 {
                     if (success)
                     {

@@ -112,7 +112,7 @@ public class GameManager : MonoBehaviour {
 								timeEachLvl[i]= Saves.GetTimeEachLvl()[i];
 								indexTime++;
 							}
-							txt.text= System.Math.Round((double)timer.Value, 2).ToString();
+							txt.text= System.Math.Round(timer.Value, 2).ToString();
 						}else{
 							InitLvl (Defi.Defis [Saves.GetIDDefi ()] [0]);
 						}
@@ -130,7 +130,7 @@ public class GameManager : MonoBehaviour {
 							timeEachLvl[i]= Saves.GetTimeEachLvlBonus(i);
 							indexTime++;
 						}
-						txt.text= System.Math.Round((double)timer.Value, 2).ToString();
+						txt.text= System.Math.Round(timer.Value, 2).ToString();
 						Saves.ClearRunningChaBonus ();
 					}
 				}
@@ -202,7 +202,7 @@ public class GameManager : MonoBehaviour {
 		} else {
 			if(StaticsVariables.mode==0){
 				timer.Update ();
-				txt.text= System.Math.Round((double)timer.Value, 2).ToString();
+				txt.text= System.Math.Round(timer.Value, 2).ToString();
 			}
 		}
 		if(StaticsVariables.mode==0){
@@ -406,12 +406,12 @@ public class GameManager : MonoBehaviour {
 			if (!StaticsVariables.bonus) {
 				if (IDLevel == Defi.Defis [Saves.GetIDDefi ()] [0]) {
 					timer.SetValue (0);
-					txt.text = System.Math.Round ((double)timer.Value, 2).ToString ();
+					txt.text = System.Math.Round (timer.Value, 2).ToString ();
 				}
 			} else {
 				if (IDLevel == Defi.DefiBonus [Saves.GetIDDefiBonus ()] [0]) {
 					timer.SetValue (0);
-					txt.text = System.Math.Round ((double)timer.Value, 2).ToString ();
+					txt.text = System.Math.Round (timer.Value, 2).ToString ();
 				}
 			}
 		}

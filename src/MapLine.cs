@@ -74,7 +74,7 @@ public class MapLine : MonoBehaviour
 		//Defis for the 7 first slide
 		for(int i = 0; i < nbreNiveauVisibles; i++)
 		{
-			mapLevels[i] = (GameObject) Instantiate(prefabMapLevel);
+			mapLevels[i] = Instantiate(prefabMapLevel);
 			mapLevels[i].transform.SetParent(transform);
 			mapLevels[i].GetComponent<RectTransform>().localScale = new Vector3(1f,1f,1f);
 			mapLevels[i].GetComponent<Image>().color = colDisable;

@@ -164,7 +164,7 @@ public class MenuManager : MonoBehaviour
 	public void ShowAchievements()
 	{
 		// When the player is not signed in, the button starts sign-in instead of showing the UI.
-		if(((PlayGamesPlatform)PlayGamesPlatform.Instance).localUser.authenticated)
+		if(PlayGamesPlatform.Instance.localUser.authenticated)
 		{
 			Social.ShowAchievementsUI();
 		}
@@ -176,7 +176,7 @@ public class MenuManager : MonoBehaviour
 
 	public void ShowLeaderboards()
 	{
-		if(((PlayGamesPlatform)PlayGamesPlatform.Instance).localUser.authenticated)
+		if(PlayGamesPlatform.Instance.localUser.authenticated)
 		{
 			Social.ShowLeaderboardUI();
 		}

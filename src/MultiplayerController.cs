@@ -226,7 +226,7 @@ public class MultiplayerController
             // With no existing online entry for this user, the local best is reported as it is.
             if (!foundScore)
             {
-                Social.ReportScore((long)Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)), IDLB, success => {});
+                Social.ReportScore(Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)), IDLB, success => {});
                 return;
             }
 
@@ -234,7 +234,7 @@ public class MultiplayerController
             // best converted to milliseconds.
             if (scoreUser > Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)))
             {
-                Social.ReportScore((long)Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)), IDLB, success => {});
+                Social.ReportScore(Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)), IDLB, success => {});
             }
         });
     }

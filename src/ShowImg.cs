@@ -32,7 +32,7 @@ public class ShowImg : MonoBehaviour
 			buttons = new GameObject[nbreVignettes];
 			for(int i = 0; i < nbreVignettes; i++)
 			{
-				buttons[i] = (GameObject) Instantiate(buttonPrefab);
+				buttons[i] = Instantiate(buttonPrefab);
 				buttons[i].transform.SetParent(transform);
 				RectTransform rtBouton = buttons[i].GetComponent<RectTransform>();
 				rtBouton.localScale = new Vector3(1f,1f,1f);
