@@ -37,8 +37,7 @@ public class DefiPanel : MonoBehaviour
 	/// </summary>
 	public void RefreshUI ()
 	{
-        string lang = Saves.GetLanguage();
-        switch (lang)
+        switch (Saves.GetLanguage())
         {
             case "fr":
                 // Name columns are ordered en, fr, de, es, it, jp, suede, so the case order here
@@ -117,8 +116,7 @@ public class DefiPanel : MonoBehaviour
 				{
 					unlockText.gameObject.SetActive(true);
 					notEnoughCoinsText.gameObject.SetActive(false);
-                    lang = Saves.GetLanguage();
-                    switch (lang)
+                    switch (Saves.GetLanguage())
                     {
                         case "fr":
                             unlockText.text = "Débloque pour " + StaticsVariables.nbreCoinsForUnlock * (Saves.GetIDDefi() + 1);
@@ -151,8 +149,7 @@ public class DefiPanel : MonoBehaviour
 				{
 				
 					notEnoughCoinsText.gameObject.SetActive(true);
-                    lang = Saves.GetLanguage();
-                    switch (lang)
+                    switch (Saves.GetLanguage())
                     {
                         case "fr":
                             notEnoughCoinsText.text =  StaticsVariables.nbreCoinsForUnlock * (Saves.GetIDDefi()+1) + "\npour débloquer le prochain challenge";

@@ -101,8 +101,6 @@ public class EchelleScore : MonoBehaviour
         {
             IDDefi = Saves.GetIDDefi();
 
-            int points = Helper.GetPointsDefi(Defi.attributsDefi[IDDefi][1], Defi.attributsDefi[IDDefi][0],
-                Defi.attributsDefi[IDDefi][2], StaticsVariables.tempsLastRun);
             // lastScore is the points value already stored for this challenge. The medals below
             // are lit from it before any counting starts.
             lastScore = Saves.GetPointsDefi(IDDefi);
@@ -111,8 +109,6 @@ public class EchelleScore : MonoBehaviour
         {
             IDDefi = Saves.GetIDDefiBonus();
 
-            int points = Helper.GetPointsDefi(Defi.attributsDefiBonus[IDDefi][1], Defi.attributsDefiBonus[IDDefi][0],
-                Defi.attributsDefiBonus[IDDefi][2], StaticsVariables.tempsLastRun);
             lastScore = Saves.GetPointsDefiBonus(IDDefi);
         }
 

@@ -39,13 +39,11 @@ public class EnnemiFollowPlayer : MonoBehaviour {
                 // not on the enemy, so the chase zone stays fixed.
                 RaycastHit2D[] hit = Physics2D.CircleCastAll(posOrigin, radius, Vector2.zero, 0, mask);
                 bool playerDetected = false;
-                int firstHitId = -1;
                 for (int i = 0; i < hit.Length; i++)
                 {
                     if (hit[i].collider != null)
                     {
                         playerDetected = true;
-                        firstHitId = i;
                         break;
                     }
                 }

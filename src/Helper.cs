@@ -76,15 +76,12 @@ public class Helper  {
 	/// even).
 	/// </summary>
 	public static long SecondsToMilliseconds(float sec){
-		float t = sec * 1000;
-		return System.Convert.ToInt64 (t);
+		return System.Convert.ToInt64 (sec * 1000);
 	}
 	/// <summary>
 	/// The result is zero when both positions are equal.
 	/// </summary>
 	public static Vector2 FindDirection(Vector2 currentPosition, Vector2 finalPosition){
-		Vector2 direction= finalPosition - currentPosition;
-		direction = direction.normalized;
-		return direction;
+		return (finalPosition - currentPosition).normalized;
 	}
 }

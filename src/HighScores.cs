@@ -32,8 +32,7 @@ public class HighScores : MonoBehaviour
 
 			if(Saves.GetHighscoreDefiBonus(currentDefi) != 0)
 			{
-                string lang = Saves.GetLanguage();
-                switch (lang)
+                switch (Saves.GetLanguage())
                 {
                     case "en":
                         timeTxt.text = Math.Round(Saves.GetHighscoreDefiBonus(currentDefi), 2) + "sec";

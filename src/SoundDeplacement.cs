@@ -17,8 +17,7 @@ public class SoundDeplacement : MonoBehaviour
         {
             if (aS.isPlaying && StaticsVariables.velNormalized <= 1f)
             {
-                float volume = StaticsVariables.velNormalized;
-                aS.volume = volume;
+                aS.volume = StaticsVariables.velNormalized;
             }
 
             aS.pitch = StaticsVariables.velNormalized;

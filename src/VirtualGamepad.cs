@@ -293,11 +293,9 @@ public class VirtualGamepad : MonoBehaviour {
 
 	public Vector2 GetVectorMoveNormalized()
 	{
-		Vector2 vec2 = moveVector;
 		// With the default threshold of 100, a 50 px drag gives 0.5, and the result never exceeds
 		// 1 in magnitude.
-		vec2 = vec2 / thresholdMoveVector; 
-		return vec2;
+		return moveVector / thresholdMoveVector;
 	}
 
 	public Vector2 GetDirection()
