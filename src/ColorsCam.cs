@@ -32,9 +32,9 @@ public class ColorsCam : MonoBehaviour {
 	void Update (){
 		if (mM != null) 
 		{ // Si on est sur l'UI Menu
-			// Any menu screen other than state 0 shows the fixed menu colour and hides the
+			// Any menu screen other than Main shows the fixed menu colour and hides the
 			// overlay.
-			if(mM.ScreenState != 0) // Différents des différents écrans de l'UI on passe par l'UI Game
+			if(mM.ScreenState != MenuManager.State.Main) // Différents des différents écrans de l'UI on passe par l'UI Game
 			{ // Si les ecrans ont un background (Bonus, defi)
 				if (cam.backgroundColor != colorMenu) 
 				{

@@ -69,9 +69,9 @@ public class MenuManager : MonoBehaviour
 
 	void Update()
 	{
-		if (ScreenState == 0 && retourButton.activeSelf) {
+		if (ScreenState == State.Main && retourButton.activeSelf) {
 			retourButton.SetActive (false);
-		} else if (ScreenState != 0 && retourButton.activeSelf == false) {
+		} else if (ScreenState != State.Main && retourButton.activeSelf == false) {
 			retourButton.SetActive (true);
 		}
 		
@@ -79,7 +79,7 @@ public class MenuManager : MonoBehaviour
 		// one screen.
 		if (Input.GetKeyDown (KeyCode.Escape)) 
 		{
-			if (ScreenState != 0) {
+			if (ScreenState != State.Main) {
 				PreviousScreenState ();
 			
 			} else {
@@ -107,7 +107,7 @@ public class MenuManager : MonoBehaviour
 	{
 		switch (ScreenState)
 		{
-		case 0:
+		case State.Main:
 			menuPanel.SetActive(true);
 			modePanel.SetActive(false);
 			defiPanel.SetActive(false);

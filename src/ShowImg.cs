@@ -46,7 +46,7 @@ public class ShowImg : MonoBehaviour
 	void SetVignettes() 
 	{
 		int k = 1;
-		bool[] used = new bool[4];
+		bool[] used = new bool[nbreVignettes];
 		for(int i = 0; i < used.Length; i++)
 		{
 			used[i] = false;
