@@ -512,11 +512,11 @@ public class GameManager : MonoBehaviour {
 				// on enregistre où on en est :
 				Saves.SetLevelRunning (indexDefiLevel);
 				Saves.SetTimeChallengeRunning (timer.Value);
-				float[] floats = new float[indexTime];
-				for (int i = 0; i < floats.Length; i++) {
-					floats [i] = timeEachLvl [i];
+				float[] timeEachLvlDone = new float[indexTime];
+				for (int i = 0; i < timeEachLvlDone.Length; i++) {
+					timeEachLvlDone [i] = timeEachLvl [i];
 				}
-				Saves.SetTimeEachLvl (floats);
+				Saves.SetTimeEachLvl (timeEachLvlDone);
 			}
 		} else {
 			Saves.SetChallengeBonusRunning (Saves.GetIDDefiBonus ());

@@ -203,7 +203,7 @@ public class MultiplayerController
         }
     }
 
-    private static void FillLB(int LB, string IDLB)
+    private static void FillLB(int idDefi, string IDLB)
     {
         bool foundScore = false;
         float scoreUser = 0f;
@@ -226,15 +226,15 @@ public class MultiplayerController
             // With no existing online entry for this user, the local best is reported as it is.
             if (!foundScore)
             {
-                Social.ReportScore(Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)), IDLB, success => {});
+                Social.ReportScore(Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(idDefi)), IDLB, success => {});
                 return;
             }
 
             // The report is sent only when the online value, in milliseconds, exceeds the local
             // best converted to milliseconds.
-            if (scoreUser > Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)))
+            if (scoreUser > Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(idDefi)))
             {
-                Social.ReportScore(Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(LB)), IDLB, success => {});
+                Social.ReportScore(Helper.SecondsToMilliseconds(Saves.GetHighscoreDefi(idDefi)), IDLB, success => {});
             }
         });
     }

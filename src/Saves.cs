@@ -273,8 +273,8 @@ public static class Saves
     public static float[] GetTimeEachLvl()
     {
         int i = 0;
-        bool notEnd = false;
-        while (!notEnd)
+        bool end = false;
+        while (!end)
         {
             if (PlayerPrefs.HasKey(prefixTimeEachLevel + i))
             {
@@ -282,15 +282,15 @@ public static class Saves
             }
             else
             {
-                notEnd = true;
+                end = true;
             }
         }
 
         float[] allTimes = new float[i];
 
         i = 0;
-        notEnd = false;
-        while (!notEnd)
+        end = false;
+        while (!end)
         {
             if (PlayerPrefs.HasKey(prefixTimeEachLevel + i))
             {
@@ -298,7 +298,7 @@ public static class Saves
             }
             else
             {
-                notEnd = true;
+                end = true;
             }
             // i also rises on the pass that ends the loop, which is harmless because the loop
             // stops there.

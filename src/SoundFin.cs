@@ -17,12 +17,12 @@ public class SoundFin : MonoBehaviour
     {
         if(col.gameObject.tag == "Player" && GetComponent<finApparait>().IsApparu())
         {
-            GameObject test = new GameObject("Sound fin");
-            AudioSource aS = test.AddComponent<AudioSource>();
+            GameObject soundGO = new GameObject("Sound fin");
+            AudioSource aS = soundGO.AddComponent<AudioSource>();
             aS.volume = 0.8f;
             // Random index over the whole array; an empty array would throw.
             aS.PlayOneShot(sounds[Random.Range(0, sounds.Length)]);
-            test.AddComponent<DestroyWhenPlayed>();
+            soundGO.AddComponent<DestroyWhenPlayed>();
         }
     }
 
@@ -30,11 +30,11 @@ public class SoundFin : MonoBehaviour
     {
         if (col.gameObject.tag == "Player" && GetComponent<finApparait>().IsApparu())
         {
-            GameObject test = new GameObject("Sound fin");
-            AudioSource aS = test.AddComponent<AudioSource>();
+            GameObject soundGO = new GameObject("Sound fin");
+            AudioSource aS = soundGO.AddComponent<AudioSource>();
             aS.volume = 0.8f;
             aS.PlayOneShot(sounds[Random.Range(0, sounds.Length)]);
-            test.AddComponent<DestroyWhenPlayed>();
+            soundGO.AddComponent<DestroyWhenPlayed>();
         }
     }
 }

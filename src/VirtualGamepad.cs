@@ -115,12 +115,12 @@ public class VirtualGamepad : MonoBehaviour {
 				{
 					if (!move) 
 					{
-						bool bo = false; // Pour les conditions
+						bool searchDone = false; // Pour les conditions
 						int i = 0; // Le doigt à prendre en compte
 						// This picks the first finger that began this frame inside the rect; the
 						// loop still runs at least once, which is safe because touchCount is above
 						// 0 here.
-						while (!bo) 
+						while (!searchDone) 
 						{
 							if (Input.GetTouch (i).phase == TouchPhase.Began) 
 							{
@@ -131,33 +131,33 @@ public class VirtualGamepad : MonoBehaviour {
 									direction = Vector3.zero;
 									posOrigin = Input.GetTouch (i).position;
 									move = true;
-									bo = true;
+									searchDone = true;
 								}
 							}
 							i++;
 							if (i > Input.touchCount - 1) 
 							{
-								bo = true;
+								searchDone = true;
 							}
 						}
 
 					}
 					if (move) 
 					{ // Si l'utilisateur appuie sur le pad
-						bool boo = false; // Pour les conditions
-						// Touch 0 is only a placeholder, and boo stays false if the tracked finger
-						// is gone, leaving move true until all touches end.
+						bool fingerFound = false; // Pour les conditions
+						// Touch 0 is only a placeholder, and fingerFound stays false if the tracked
+						// finger is gone, leaving move true until all touches end.
 						padTouch = Input.GetTouch (0);
 						for (int j = 0; j < Input.touchCount; j++) 
 						{
 							if (Input.GetTouch (j).fingerId == ID) 
 							{
 								padTouch = Input.GetTouch (j);
-								boo = true;
+								fingerFound = true;
 								break;
 							}
 						}
-						if (boo) {
+						if (fingerFound) {
 							if (padTouch.phase == TouchPhase.Moved) 
 							{ // Si l'utilisateur bouge sur le pad
 								// direction holds the raw pixel delta, while moveVector keeps that
