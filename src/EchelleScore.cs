@@ -34,8 +34,8 @@ public class EchelleScore : MonoBehaviour
     void Awake()
     {
         // The next button appears only for a regular challenge that has a following entry in
-        // Defi.Defis. The condition at line 85 is its exact complement, so exactly one of the two
-        // branches runs.
+        // Defi.Defis. The condition after this block is its exact complement, so exactly one of the
+        // two branches runs.
         if (!StaticsVariables.bonus && Saves.GetIDDefi() + 1 < Defi.Defis.Length)
         {
             nextButton.SetActive(true);
