@@ -11,7 +11,7 @@ public class MechanicsTests : EngineTest
 		Assert.True(done());
 	}
 
-	static Touch F(int id, float dx, float dy, TouchPhase phase)
+	static Touch PadFinger(int id, float dx, float dy, TouchPhase phase)
 	{
 		return Scenes.Finger(id, (id == 0 ? Scenes.leftPadPoint : Scenes.rightPadPoint) + new Vector2(dx, dy), phase);
 	}
@@ -89,16 +89,16 @@ public class MechanicsTests : EngineTest
 		Assert.Equal(normal.y, p.transform.up.y, 3);
 
 		// A drag up on the right pad, released, jumps.
-		Input.SetTouches(F(0, 0, 0, TouchPhase.Stationary), F(1, 0, 100, TouchPhase.Moved));
+		Input.SetTouches(PadFinger(0, 0, 0, TouchPhase.Stationary), PadFinger(1, 0, 100, TouchPhase.Moved));
 		Engine.Step();
-		Input.SetTouches(F(0, 0, 0, TouchPhase.Stationary), F(1, 0, 100, TouchPhase.Ended));
+		Input.SetTouches(PadFinger(0, 0, 0, TouchPhase.Stationary), PadFinger(1, 0, 100, TouchPhase.Ended));
 		Engine.Step(2);
 		Rigidbody2D body = p.GetComponent<Rigidbody2D>();
 		Assert.Equal(new Vector2(0f, 15f), body.velocity);
 
 		// The left pad dragged right moves the player right while gravity slows the rise.
 		float x = p.transform.position.x;
-		Input.SetTouches(F(0, 30, 0, TouchPhase.Moved));
+		Input.SetTouches(PadFinger(0, 30, 0, TouchPhase.Moved));
 		Engine.Step(10);
 		Assert.Equal(6f, body.velocity.x, 3);
 		Assert.Equal(15f - 0.2f * 11, body.velocity.y, 2);
@@ -114,21 +114,21 @@ public class MechanicsTests : EngineTest
 	{
 		SceneManager.LoadScene("Game");
 		VirtualGamepad left = Find<VirtualGamepad>("padGauche");
-		Input.SetTouches(F(0, 0, 0, TouchPhase.Began));
+		Input.SetTouches(PadFinger(0, 0, 0, TouchPhase.Began));
 		Engine.Step();
-		Input.SetTouches(F(0, 250, 0, TouchPhase.Moved));
+		Input.SetTouches(PadFinger(0, 250, 0, TouchPhase.Moved));
 		Engine.Step();
 		Assert.False(left.IsMoving() || left.HasThePlayerReTouch());
 
 		Input.SetTouches();
 		Engine.Step();
-		Input.SetTouches(F(0, 0, 600, TouchPhase.Began));
+		Input.SetTouches(PadFinger(0, 0, 600, TouchPhase.Began));
 		Engine.Step();
 		Assert.True(left.HasThePlayerReTouch());
 		Assert.False(left.IsMoving());
-		Input.SetTouches(F(0, 0, 0, TouchPhase.Began));
+		Input.SetTouches(PadFinger(0, 0, 0, TouchPhase.Began));
 		Engine.Step();
-		Input.SetTouches(F(0, 250, 0, TouchPhase.Moved));
+		Input.SetTouches(PadFinger(0, 250, 0, TouchPhase.Moved));
 		Engine.Step();
 		Assert.True(left.IsMoving());
 		Assert.Equal(new Vector2(1f, 0f), left.GetVectorMoveNormalized());
@@ -157,7 +157,7 @@ public class MechanicsTests : EngineTest
 		SceneManager.LoadScene("Game");
 
 		Scenes.TouchBothPads();
-		Input.SetTouches(F(0, 100, 0, TouchPhase.Moved), F(1, 0, 0, TouchPhase.Stationary));
+		Input.SetTouches(PadFinger(0, 100, 0, TouchPhase.Moved), PadFinger(1, 0, 0, TouchPhase.Stationary));
 		finApparait portal = GameObject.Find("fin").GetComponent<finApparait>();
 		Until(() => StaticsVariables.perso.transform.position.x > 19f, 15);
 		Assert.False(portal.IsApparu());
@@ -192,7 +192,7 @@ public class MechanicsTests : EngineTest
 		SceneManager.LoadScene("Game");
 
 		Scenes.TouchBothPads();
-		Input.SetTouches(F(0, 100, 0, TouchPhase.Moved), F(1, 0, 0, TouchPhase.Stationary));
+		Input.SetTouches(PadFinger(0, 100, 0, TouchPhase.Moved), PadFinger(1, 0, 0, TouchPhase.Stationary));
 		Engine.Step(50);
 		MovingPlatform platform = Find<MovingPlatform>("pl_Mouvante_Bloquante(Clone)");
 		Assert.True(platform.onContact);
@@ -411,7 +411,7 @@ public class MechanicsTests : EngineTest
 		steps.loop = true;
 		steps.gameObject.AddComponent<SoundDeplacement>();
 		Scenes.TouchBothPads();
-		Input.SetTouches(F(0, 30, 0, TouchPhase.Moved), F(1, 0, 0, TouchPhase.Stationary));
+		Input.SetTouches(PadFinger(0, 30, 0, TouchPhase.Moved), PadFinger(1, 0, 0, TouchPhase.Stationary));
 		Engine.Step(3);
 		Assert.True(steps.isPlaying);
 		Assert.Equal(0.3f, steps.pitch, 4);
