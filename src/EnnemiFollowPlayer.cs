@@ -99,16 +99,16 @@ public class EnnemiFollowPlayer : MonoBehaviour {
     /// </summary>
     void Move(Vector2 direction, bool x = true, bool y = true)
     {
-        Vector3 tmp = Vector3.zero;
+        Vector3 step = Vector3.zero;
 
         if (x)
         {
-            tmp.x = direction.x * speed;
+            step.x = direction.x * speed;
         }
         if (y)
         {
-            tmp.y = direction.y * speed;
+            step.y = direction.y * speed;
         }
-        transform.position += tmp;
+        transform.position += step;
     }
 }
